@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine, not the engine: only the members that src/ calls, plus the
 // player's frame loop (MonoBehaviour.RunFrame) for a host program to drive.
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
@@ -30,8 +31,9 @@ namespace UnityEngine
         public T AddComponent<T>() where T : MonoBehaviour, new()
         {
             var component = new T();
-            MonoBehaviour.live.Add(component);
-            component.Call("Awake");
+            if (component.Message("Update") is Action update)
+                MonoBehaviour.updates.Add(update);
+            component.Message("Awake")?.Invoke();
             return component;
         }
     }
@@ -55,7 +57,7 @@ namespace UnityEngine
 
     public class MonoBehaviour
     {
-        internal static readonly List<MonoBehaviour> live = new List<MonoBehaviour>();
+        internal static readonly List<Action> updates = new List<Action>();
         static readonly List<Coroutine> running = new List<Coroutine>();
         static int frame;
 
@@ -81,8 +83,8 @@ namespace UnityEngine
             Time.time += deltaTime;
             frame++;
 
-            foreach (var component in live.ToArray())
-                component.Call("Update");
+            foreach (var update in updates.ToArray())
+                update();
 
             foreach (var handle in running.ToArray())
                 if (frame >= handle.resumeFrame && Time.time >= handle.resumeTime && running.Remove(handle))
@@ -99,10 +101,11 @@ namespace UnityEngine
             running.Add(handle);
         }
 
-        internal void Call(string message)
+        /// <summary>The component's own method of that name, found once, as the player finds Awake and Update.</summary>
+        internal Action Message(string name)
         {
-            GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
-                null, System.Type.EmptyTypes, null)?.Invoke(this, null);
+            return (Action)GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
+                null, Type.EmptyTypes, null)?.CreateDelegate(typeof(Action), this);
         }
     }
 
@@ -121,7 +124,7 @@ namespace UnityEngine
     {
         public static float Lerp(float a, float b, float t)
         {
-            return a + (b - a) * System.Math.Clamp(t, 0f, 1f);
+            return a + (b - a) * Math.Clamp(t, 0f, 1f);
         }
     }
 
@@ -129,7 +132,7 @@ namespace UnityEngine
     {
         public static void Log(object message)
         {
-            System.Console.WriteLine(message);
+            Console.WriteLine(message);
         }
     }
 }
