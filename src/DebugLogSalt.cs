@@ -32,8 +32,7 @@ namespace Assets.GalleySimulator
             if (!boolShowSaltLog)
                 return;
 
-            var LastText = debugLogText.text;
-            debugLogText.text = countLog + " ## " + text + "\n \n " + LastText;
+            debugLogText.text = countLog + " ## " + text + "\n \n " + debugLogText.text;
 
             countLog++;
         }
